@@ -43,7 +43,7 @@ namespace Ixlelin.Framework
 		}
 
 		//20101105-Cache special item-oApps
-		private static Hashtable _Data = new Hashtable();
+		private Hashtable _Data = new Hashtable();
 
 		private static string SqlQuote(string value)
 		{

@@ -52,6 +52,11 @@ namespace Ixlelin.Framework.Tests
 				"{Click:\"WinNavigate('ADM_LST','UPl/l.ashx?u=ADM_LST&m=list&l=e','User list');\",Icon:\"master.gif\",Description:\"User list\"}",
 				"{Click:\"WinNavigate('CFG_SET','UPl/set.ashx?u=CFG_SET&m=edit&l=e','Settings');\",Icon:\"app.png\",Description:\"Settings\"}",
 				"{Url:\"/docknavigator.ashx?t=S1&d=demo&l=e&lnk_package_do=add&lnk_MU=SYS\",Icon:\"add.png\",Description:\"Add new app\"}" }, Apps("demo&l=e&lnk_MU=SYS"));
+			//同時的請求各自列出全部 app
+			foreach (string lnk_Body in System.Threading.Tasks.Task.WhenAll(Enumerable.Range(0, 16).Select(i => objClient.GetStringAsync(PAGE + "demo&l=e&lnk_MU=SYS"))).Result)
+			{
+				Assert.Equal(5, Regex.Matches(lnk_Body, "oApps.push").Count);
+			}
 		}
 
 		[Fact]
