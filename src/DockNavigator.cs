@@ -55,7 +55,7 @@ namespace Ixlelin.Framework
 			try
 			{
 				string lnk_Program="";
-				string ZUTCAT_CODE9="";
+				string UID_CODE="";
 				string lnk_DbName ="";
 				string lnk_MU="";
 
@@ -92,7 +92,7 @@ namespace Ixlelin.Framework
 				objZZDocsPermission.ZZLOGON_SSD = _ZZLOGON_SSD;
 				objZZDocsPermission.Trans = Trans;
 
-				string root_action_Icon="UPl/l.ashx";
+				string root_action_Url="UPl/l.ashx";
 
 				if (_Data.ContainsKey(lnkCached1) == false)
 				{
@@ -115,7 +115,7 @@ namespace Ixlelin.Framework
 
 					while (!objRow1.EOF)
 					{
-						ZUTCAT_CODE9= objRow1.getValue("UID_CODE");
+						UID_CODE= objRow1.getValue("UID_CODE");
 						string LabelID1 = objRow1.getValue("LABEL_ID");
 						LabelID1 = LabelID1.Trim();
 						LabelID1 = objULabel.Caption(LabelID1);
@@ -125,7 +125,7 @@ namespace Ixlelin.Framework
 						{
 							LNK_ICOIN_NAME="master.gif";
 						}
-						lnk_Program= lnk_Path + "?t=" + _ZZLOGON_SSD + "&d=" + lnk_DbName  + "&l=" + lnk_LOGON_LANG + "&lnk_MU=" + ZUTCAT_CODE9;
+						lnk_Program= lnk_Path + "?t=" + _ZZLOGON_SSD + "&d=" + lnk_DbName  + "&l=" + lnk_LOGON_LANG + "&lnk_MU=" + UID_CODE;
 						sb_Package.AppendLine(string.Format("oApps.push({{Url:\"{0}\",Icon:\"{1}\",Description:\"{2}\"}});",lnk_Program,LNK_ICOIN_NAME,LabelID1));
 						objRow1.MoveNext();
 					}
@@ -164,37 +164,37 @@ namespace Ixlelin.Framework
 						}
 						while (!(objRow2.EOF))
 						{
-							ZUTCAT_CODE9= objRow2.getValue("UID_CODE");
+							UID_CODE= objRow2.getValue("UID_CODE");
 							vURL_code = objRow2.getValue("VURL_CODE");
 							LNK_ICOIN_NAME = objRow2.getValue("ICON_NAME");
 							lnk_Program = objRow2.getValue("VOPT_CODE");
 
 							//20101105-控制不可快取
-							if (_Data.ContainsKey(ZUTCAT_CODE9) == false)
+							if (_Data.ContainsKey(UID_CODE) == false)
 							{
-								_Data[ZUTCAT_CODE9]="";
+								_Data[UID_CODE]="";
 
 								string LabelID2 = objRow2.getValue("LABEL_ID");
 								LabelID2 = LabelID2.Trim();
 								LabelID2 = objULabel.Caption(LabelID2);
 
 								if (vURL_code=="") 
-								{ vURL_code = root_action_Icon; }
+								{ vURL_code = root_action_Url; }
 								if (LNK_ICOIN_NAME=="")
 								{ LNK_ICOIN_NAME="master.gif"; }
 								if (Ixlelin.Framework.Util.ZZGeneral.IsMobile() ) 
 								{
-									lnk_Program =  Ixlelin.Framework.Util.ZZGeneral.VirtualPath() + "/" + vURL_code + "?u=" + ZUTCAT_CODE9 + "&" +  lnk_Program + "&l=" + lnk_LOGON_LANG;
+									lnk_Program =  Ixlelin.Framework.Util.ZZGeneral.VirtualPath() + "/" + vURL_code + "?u=" + UID_CODE + "&" +  lnk_Program + "&l=" + lnk_LOGON_LANG;
 									if (lnk_Program.IndexOf("t=")==-1) { lnk_Program = lnk_Program + "&t=" + _ZZLOGON_SSD; }
 									if (lnk_Program.IndexOf("&d=")==-1) { lnk_Program = lnk_Program + "&d=" + lnk_DbName; }
 								}
 								else
 								{
 									//20130219-整合apple的手機..
-									lnk_Program =  "WinNavigate('" + ZUTCAT_CODE9 + "','" + vURL_code + "?u=" + ZUTCAT_CODE9 + "&" +  lnk_Program + "&l=" + lnk_LOGON_LANG + "','" + LabelID2 + "');";
+									lnk_Program =  "WinNavigate('" + UID_CODE + "','" + vURL_code + "?u=" + UID_CODE + "&" +  lnk_Program + "&l=" + lnk_LOGON_LANG + "','" + LabelID2 + "');";
 								}
 								//20101001-判斷異動權限
-								bool AccessRight = objZZDocsPermission.AccessRight(ZUTCAT_CODE9,"ACCESS");
+								bool AccessRight = objZZDocsPermission.AccessRight(UID_CODE,"ACCESS");
 
 								if (Ixlelin.Framework.Util.ZZGeneral.IsMobile()) 
 								{
