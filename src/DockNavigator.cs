@@ -83,8 +83,7 @@ namespace Ixlelin.Framework
 				objULabel.ZZLOGON_LANG = lnk_LOGON_LANG;
 
 				//20060501-莫以马类工具列为了可以更改样版.
-				StringBuilder sb_Toolbar = new StringBuilder();
-				sb_Toolbar = Ixlelin.Framework.Util.ZZGeneral.ReadStream(base.APP_PATH + "system\\templates\\docknavigator.tpl");
+				StringBuilder sb_Toolbar = Ixlelin.Framework.Util.ZZGeneral.ReadStream(base.APP_PATH + "system\\templates\\docknavigator.tpl");
 
 				ZZDocsPermission objZZDocsPermission = new ZZDocsPermission();
 				string lnkCached1 = lnk_DbName + "_" + _ZZLOGON_SSD + "_XLiveBlock_Navigator_" + lnk_MU;
